@@ -1,0 +1,19 @@
+public class HistoryData
+{
+    public int matchId;
+    public int team1_id;
+    public int team2_id;
+    public int target_score;
+    public int curr_score;
+    public int remaining_balls;
+    public int remaining_wickets;
+    public int lock_status;
+    /// <summary>
+    /// Holds either 0 or 1: GameWon changes 0 to 1 when the match is first won.
+    /// </summary>
+    public int flag;
+    public string details;
+    public string date;
+    public string ground;
+    public string result;
+}
