@@ -30,9 +30,8 @@ public class BallBehaviour : MonoBehaviour {
         // startBall flag is raised.
         Invoke("Bowl", 1f);
         bowl_speed = 20;
-        // Shows completed overs and balls from the total ball count, e.g. noOfBalls 8 gives 8/6 =
-        // 1 and 8%6 = 2, shown as "1.2".
-        txt_balls.text = "" + Mathf.Abs(((Singleton.instance.noOfBalls) / 6)) + "." + (Singleton.instance.noOfBalls) % 6;
+        // Shows completed overs and the balls of the current over, e.g. 12 overs and 3 balls as "12.3".
+        txt_balls.text = "" + Singleton.instance.noOfOvers + "." + Singleton.instance.noOfBalls;
     }
 
     // Update is called once per frame

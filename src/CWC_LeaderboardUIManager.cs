@@ -35,7 +35,7 @@ public class CWC_LeaderboardUIManager : MonoBehaviour
     private NativeRateUsManager nativeRateUsManager;
 
 
-    void Awake()
+    protected virtual void Awake()
     {
         // A duplicate is destroyed at the end of the frame, but the setup below still runs on it.
         if (Instance != null )
@@ -48,6 +48,11 @@ public class CWC_LeaderboardUIManager : MonoBehaviour
             DontDestroyOnLoad(this.gameObject);
         }
 
+        SetUp();
+    }
+
+    protected void SetUp()
+    {
         dummyLeaderBoardData();
         HideLeaderBoardUI();
         HideAllYourScore();

@@ -86,9 +86,9 @@ public class GameData : MonoBehaviour {
 			txt_teamName.text = Singleton.instance.curr_teamName;
 		}
 
-		// Only when more than one ball has been bowled is score_list padded with random 1 to 4
+		// When balls of the over have been bowled, score_list is padded with random 1 to 4
 		// entries, one per ball already faced, so later lookups by noOfBalls - 1 find an entry.
-		if (Singleton.instance.noOfBalls > 1) {
+		if (Singleton.instance.noOfBalls > 0) {
 			for (int k = 0; k < Singleton.instance.noOfBalls; k++) {
 				Singleton.instance.score_list.Add (Random.Range(1,5).ToString());
 			}

@@ -58,6 +58,8 @@ public class InputBox : MonoBehaviour
         {
             continueButn.SetActive(true);
             requiredText.SetActive(false);
+            PlayerPrefs.SetString("m_pname", _userName);
+            ShowUserName(_userName);
         }
         else
         {

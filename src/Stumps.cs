@@ -108,6 +108,10 @@ public class Stumps : MonoBehaviour {
 	}
 
 	public void ShowLeaderBoardUI(){
-		LeaderBoardUIManager.Instance.ShowLeaderBoardUI();
+		if (Singleton.instance.isCWC) {
+			CWC_LeaderboardUIManager.Instance.ShowLeaderBoardUI();
+		} else {
+			LeaderBoardUIManager.Instance.ShowLeaderBoardUI();
+		}
 	}
 }
