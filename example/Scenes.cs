@@ -190,7 +190,7 @@ public static class Scenes
 			overs[i] = Hidden(Obj("ball" + (i + 1), overList));
 			Label("txt", overs[i]);
 		}
-		GameObject[] popUps = new[] { "1", "2", "3", "4", "6", "OUT!" }.Select(s => Hidden(Label("scr" + s, hud, s))).ToArray();
+		GameObject[] popUps = new[] { "1", "2", "3", "4", "6", "Out" }.Select(s => Hidden(Label("scr" + s, hud, s))).ToArray();
 
 		GameObject topMatchPanel = Hidden(Obj("panel_gameOverTopMatch"));
 		GameObject panel = Obj("panel", topMatchPanel);
