@@ -8,7 +8,11 @@ public class UIHandler : MonoBehaviour {
 	public Text[] txt_prices = new Text[4];
 
 	void Start() {
-		GameData.coins = PlayerPrefs.GetInt("coins", 0);
+		//saved coins are read back once, when the game is launched
+		if (Singleton.isFirstTime) {
+			Singleton.isFirstTime = false;
+			GameData.coins = PlayerPrefs.GetInt("coins", 0);
+		}
 		txt_coins.text = GameData.coins.ToString();
 		SetUpInAppPrice();
 	}

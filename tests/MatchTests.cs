@@ -100,12 +100,11 @@ public class MatchTests
 	public void Job7_WinningUnlocksTheNextMatchForGood()
 	{
 		World.Start();
-		World.WinFirstMatch();
+		int coins = World.WinFirstMatch();
 		Assert.False(World.Shown("hud/btn_hit"));
 		Assert.True(World.Shown("panel_gameOverTopMatch/panel/Win"));
 		Assert.True(World.Shown("panel_gameOverTopMatch/panel/btn_next"));
 		Assert.False(World.Shown("panel_gameOverTopMatch/panel/btn_restart"));
-		int coins = GameData.coins;
 
 		World.Start(samePrefs: true);
 		Assert.Equal(coins, GameData.coins);

@@ -85,12 +85,14 @@ public static class World
 		return Singleton.instance.shot_score;
 	}
 
-	/// <summary>Plays top match 1 and hits every ball until it is won.</summary>
-	public static void WinFirstMatch()
+	/// <summary>Plays top match 1 and hits every ball until it is won; returns the coins at the win.</summary>
+	public static int WinFirstMatch()
 	{
 		Run("matches", "open 1", "play");
 		Assert.True(Until(() => { if (!Singleton.instance.game_over) Hit(); return Singleton.instance.game_over; }, 200));
+		int coins = GameData.coins;
 		Host.Run(1.5f);
+		return coins;
 	}
 
 	public static bool Shown(string path) { return Run("show").Contains("  " + path + ": "); }
