@@ -15,12 +15,14 @@ public static class Commands
 		switch (word[0])
 		{
 			case "name":
+				if (!InputBox.Instance.gameObject.activeInHierarchy) goto default;
 				InputField field = InputBox.Instance.ipText.GetComponent<InputField>();
 				field.text = rest;
 				InputBox.Instance.onClickedInputBox(field);
 				break;
 			case "matches":
-				if (menu) Scenes.listPanel.SetActive(true);
+				if (!menu) goto default;
+				Scenes.listPanel.SetActive(true);
 				break;
 			case "open":
 				Tap(menu ? Scenes.matchButtons.ElementAtOrDefault(int.Parse(rest) - 1) : null, input => input.OpenMatch());
@@ -32,7 +34,8 @@ public static class Commands
 				Tap(menu ? null : Scenes.nextButton, input => input.NextMatch());
 				break;
 			case "team":
-				if (menu) UnityEngine.Object.FindObjectOfType<UIHandler>().StartTeamMode(int.Parse(word[1]), int.Parse(word[2]));
+				if (!menu) goto default;
+				UnityEngine.Object.FindObjectOfType<UIHandler>().StartTeamMode(int.Parse(word[1]), int.Parse(word[2]));
 				break;
 			case "hit":
 				Input.Press("Frontfoot");
@@ -74,7 +77,7 @@ public static class Commands
 				}
 				return;
 			default:
-				Host.output("unknown command: " + word[0]);
+				Host.output("(" + word[0] + " is not on screen here)");
 				return;
 		}
 		Host.Frame();
