@@ -15,10 +15,10 @@ public class MatchTests
 	public void Job3_PlayShowsTheListEntryAndTheTeam()
 	{
 		PlayFirstMatch();
-		Assert.Equal("148/", World.Label("hud/txt_score"));
+		Assert.Equal("149/", World.Label("hud/txt_score"));
 		Assert.Equal("7", World.Label("hud/txt_wicket"));
-		Assert.Equal("18.0", World.Label("hud/txt_balls"));
-		Assert.Equal("need 12 runs in 12", World.Label("hud/txt_toWin"));
+		Assert.Equal("18.1", World.Label("hud/txt_balls"));
+		Assert.Equal("need 11 runs in 11", World.Label("hud/txt_toWin"));
 		Assert.Equal("Mumbai", World.Label("hud/txt_teamName"));
 		Assert.Equal("[Mumbai]", World.Label("hud/img_teamLogo"));
 		Color[] colours = GameData.Player.GetComponentsInChildren<SpriteRenderer>().Skip(2).Take(5).Select(s => s.color).ToArray();
@@ -30,8 +30,8 @@ public class MatchTests
 	{
 		PlayFirstMatch();
 		World.Line(1);
-		Assert.True(World.Until(() => Singleton.instance.balls_left == 11));
-		Assert.Equal("18.1", World.Label("hud/txt_balls"));
+		Assert.True(World.Until(() => Singleton.instance.balls_left == 10));
+		Assert.Equal("18.2", World.Label("hud/txt_balls"));
 		Assert.NotNull(GameObject.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == "marker(Clone)"));
 		Assert.True(World.Until(() => GameObject.FindGameObjectWithTag("Ball") != null));
 		Assert.True(GameObject.FindGameObjectWithTag("Ball").transform.position.x > 9);
@@ -118,10 +118,10 @@ public class MatchTests
 	{
 		PlayFirstMatch();
 		World.Line(1);
-		Assert.True(World.Until(() => World.Shown("hud/overList/ball1/txt")));
-		Assert.Equal("0", World.Label("hud/overList/ball1/txt"));
-		Assert.Equal("Mumbai need 12 runs in 11", World.Label("hud/txt_toWin"));
-		Assert.Equal("148/", World.Label("hud/txt_score"));
+		Assert.True(World.Until(() => World.Shown("hud/overList/ball2/txt")));
+		Assert.Equal("0", World.Label("hud/overList/ball2/txt"));
+		Assert.Equal("Mumbai need 11 runs in 10", World.Label("hud/txt_toWin"));
+		Assert.Equal("149/", World.Label("hud/txt_score"));
 	}
 
 	[Fact]
@@ -129,8 +129,8 @@ public class MatchTests
 	{
 		PlayFirstMatch();
 		World.Line(0);
-		Assert.True(World.Until(() => World.Shown("hud/overList/ball1/txt")));
-		Assert.Equal("W", World.Label("hud/overList/ball1/txt"));
+		Assert.True(World.Until(() => World.Shown("hud/overList/ball2/txt")));
+		Assert.Equal("W", World.Label("hud/overList/ball2/txt"));
 		Assert.Equal("8", World.Label("hud/txt_wicket"));
 		Assert.Equal("Last wicket score: 0", World.Label("hud/txt_wicketScore"));
 		Assert.True(World.Shown("hud/scrOut"));

@@ -28,7 +28,7 @@ public class MenuTests
 		World.Run("open 1");
 		Assert.Equal("DELHI VS MUMBAI", World.Label("panel_matchDetail/Head/txt_teams"));
 		Assert.Equal("Feroz Shah Kotla, Delhi", World.Label("panel_matchDetail/txt_stadium"));
-		Assert.Equal("Mumbai need 12 runs from 12 balls with 3 wickets in hand.", World.Label("panel_matchDetail/txt_details"));
+		Assert.Equal("Mumbai need 11 runs from 11 balls with 3 wickets in hand.", World.Label("panel_matchDetail/txt_details"));
 		Assert.Equal("[Delhi]", World.Label("panel_matchDetail/img_team1"));
 		Assert.Equal("[Mumbai]", World.Label("panel_matchDetail/img_team2"));
 		Assert.Equal("1", World.Label("panel_matchDetail/matchId"));
@@ -61,9 +61,9 @@ public class MenuTests
 		Assert.True(World.Until(() => World.Shown("panel_gameOverTopMatch/panel/Loose")));
 		World.Run("retry");
 		Assert.Equal(1, Application.loadedLevel);
-		Assert.Equal("148/", World.Label("hud/txt_score"));
+		Assert.Equal("149/", World.Label("hud/txt_score"));
 		Assert.Equal("7", World.Label("hud/txt_wicket"));
-		Assert.Equal("18.0", World.Label("hud/txt_balls"));
+		Assert.Equal("18.1", World.Label("hud/txt_balls"));
 
 		World.Run("board");
 		Assert.True(World.Shown("LeaderBoard/btn_home") && World.Shown("LeaderBoard/btn_retry"));
