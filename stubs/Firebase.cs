@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Firebase
 {
-	public enum DependencyStatus { Available, UnavailableDisabled, UnavailableInvalid, UnavailableMissing, UnavailablePermission, UnavailableUpdaterequired, UnavailableUpdating, UnavailableOther }
+	public enum DependencyStatus { Available, UnavailableOther }
 
 	public static class FirebaseApp
 	{

@@ -134,16 +134,9 @@ namespace UnityEngine
 		{
 			foreach (Object obj in destroyQueue.ToList())
 			{
-				if (obj is GameObject go)
-				{
-					go.transform.parent = null;
-					foreach (Transform t in go.transform.Tree().ToList()) Remove(t.gameObject);
-				}
-				else if (obj is Component c)
-				{
-					c.gameObject.components.Remove(c);
-					c.destroyed = true;
-				}
+				GameObject go = (GameObject)obj;
+				go.transform.parent = null;
+				foreach (Transform t in go.transform.Tree().ToList()) Remove(t.gameObject);
 			}
 			destroyQueue.Clear();
 		}

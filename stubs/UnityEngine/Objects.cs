@@ -198,8 +198,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetParent(Transform value) { parent = value; }
-
 		public Transform FindChild(string childName)
 		{
 			return children.FirstOrDefault(c => c.gameObject.name == childName);
