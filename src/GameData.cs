@@ -382,8 +382,8 @@ public class GameData : MonoBehaviour {
 		panel_gameOverTopMatch.transform.FindChild ("panel").FindChild ("btn_next").gameObject.SetActive (true);
 		panel_gameOverTopMatch.transform.FindChild ("panel").FindChild ("btn_restart").gameObject.SetActive (false);
 		// Only a match that is still locked raises unlockedMatches, so winning it again does not
-		// count twice.
-		if (Singleton.instance.list [Singleton.instance.currMatchId].lock_status == 0) {
+		// count twice; the last match has no next one to unlock.
+		if (Singleton.instance.currMatchId < Singleton.instance.list.Count && Singleton.instance.list [Singleton.instance.currMatchId].lock_status == 0) {
 			Singleton.instance.list [Singleton.instance.currMatchId].lock_status = 1;
 			TopMatches.unlockedMatches +=1;
 			PlayerPrefs.SetInt("unlockedMatches", TopMatches.unlockedMatches);

@@ -71,9 +71,9 @@ public class UserInput : MonoBehaviour {
 	
 	public void NextMatch(){
 		Singleton.instance.game_over = false;
-		// Resets the last result before scene 0 reloads and Update opens the next match.
+		// Resets the last result before scene 0 reloads and Update opens the next match, if there is one.
 		Singleton.instance.score_list.Clear ();
-		openNextTopMatch = true;
+		openNextTopMatch = Singleton.instance.currMatchId < Singleton.instance.list.Count;
 		Application.LoadLevel (0);
 	}
 	

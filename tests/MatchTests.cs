@@ -99,7 +99,7 @@ public class MatchTests
 	public void Job7_WinningUnlocksTheNextMatchForGood()
 	{
 		World.Start();
-		int coins = World.WinFirstMatch();
+		int coins = World.WinMatch();
 		Assert.False(World.Shown("hud/btn_hit"));
 		Assert.True(World.Shown("panel_gameOverTopMatch/panel/Win"));
 		Assert.True(World.Shown("panel_gameOverTopMatch/panel/btn_next"));
@@ -110,6 +110,25 @@ public class MatchTests
 		Assert.DoesNotContain("This match is locked", World.Run("matches", "open 2"));
 		Assert.Equal("GUJRAT VS KKR", World.Label("panel_matchDetail/Head/txt_teams"));
 		Assert.Contains("This match is locked", World.Run("matches", "open 3"));
+	}
+
+	[Fact]
+	public void WinningTheLastMatchShowsNextThatGoesBackToTheMenu()
+	{
+		World.Start();
+		PlayerPrefs.SetInt("unlockedMatches", 10);
+		World.Start(samePrefs: true);
+		World.WinMatch(10);
+		Assert.True(World.Shown("panel_gameOverTopMatch/panel/Win"));
+		Assert.True(World.Shown("panel_gameOverTopMatch/panel/btn_next"));
+		Assert.Equal(10, PlayerPrefs.GetInt("unlockedMatches"));
+
+		World.Run("next");
+		Host.Run(1);
+		Assert.DoesNotContain("ERROR", string.Join("\n", World.log));
+		Assert.Equal("MenuScene", Application.loadedLevelName);
+		Assert.True(World.Shown("panel_mainMenu/txt_menu"));
+		Assert.False(World.Shown("panel_matchDetail/matchId"));
 	}
 
 	[Fact]

@@ -38,7 +38,7 @@ public class MenuTests
 	public void Job10_NextReloadsTheMenuOnTheNextMatch()
 	{
 		World.Start();
-		World.WinFirstMatch();
+		World.WinMatch();
 		World.Run("next");
 		Assert.Equal("MenuScene", Application.loadedLevelName);
 		Assert.Equal("GUJRAT VS KKR", World.Label("panel_matchDetail/Head/txt_teams"));

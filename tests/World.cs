@@ -84,10 +84,10 @@ public static class World
 		return Singleton.instance.shot_score;
 	}
 
-	/// <summary>Plays top match 1 and hits every ball until it is won; returns the coins at the win.</summary>
-	public static int WinFirstMatch()
+	/// <summary>Plays a top match (1 unless named) and hits every ball until it is won; returns the coins at the win.</summary>
+	public static int WinMatch(int matchId = 1)
 	{
-		Run("matches", "open 1", "play");
+		Run("matches", "open " + matchId, "play");
 		Assert.True(Until(() => { if (!Singleton.instance.game_over) Hit(); return Singleton.instance.game_over; }, 200));
 		int coins = GameData.coins;
 		Host.Run(1.5f);
