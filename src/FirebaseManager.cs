@@ -14,6 +14,7 @@ public class FirebaseManager : MonoBehaviour {
 
     private void Awake() {
         InstantiateController();
+        if (Instance != this) return;
         BasicSetup();
         SetAnalyticsLoginEvent();
         SetSignUpUserProperty();
@@ -35,8 +36,7 @@ public class FirebaseManager : MonoBehaviour {
 
     /// <summary>
     /// The first instance claims Instance and survives scene loads; a later copy destroys its own
-    /// GameObject. Destroy takes effect at the end of the frame, so the rest of Awake still runs on
-    /// that copy.
+    /// GameObject. Destroy takes effect at the end of the frame, so Awake returns on that copy.
     /// </summary>
     private void InstantiateController() {
         if (Instance == null) {
@@ -135,7 +135,7 @@ public class FirebaseManager : MonoBehaviour {
 
     public void SetCurrentScreenCustomEvent(string screenName) {
         if (Application.internetReachability != NetworkReachability.NotReachable) {
-            string activeEventName = "Active Screen";
+            string activeEventName = "Active_Screen";
             string activeEventParameter = "active_screen";
             FirebaseAnalytics.LogEvent(activeEventName,
                 activeEventParameter,

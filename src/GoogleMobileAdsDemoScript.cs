@@ -6,7 +6,7 @@ using UnityEngine;
 public class GoogleMobileAdsDemoScript : MonoBehaviour
 {
     /// <summary>
-    /// Start and the Request methods read only the Android fields, on every platform.
+    /// Start and the Request methods read the iOS fields on iOS and the Android fields elsewhere.
     /// </summary>
     public string andoirdAppId = string.Empty;
     public string iOSAppId = string.Empty;
@@ -43,7 +43,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void Start()
     {
-        string appId = andoirdAppId;
+        string appId = Application.platform == RuntimePlatform.IPhonePlayer ? iOSAppId : andoirdAppId;
 
         // Initialize the Google Mobile Ads SDK.
         MobileAds.SetiOSAppPauseOnBackground(true);
@@ -71,7 +71,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     private void RequestBanner()
     {
-        string adUnitId = androidBannerId;
+        string adUnitId = Application.platform == RuntimePlatform.IPhonePlayer ? iOSBannerId : androidBannerId;
 
         // Clean up banner ad before creating a new one.
         if (bannerView != null)
@@ -102,7 +102,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     /// </summary>
     private void RequestInterstitial()
     {
-        string adUnitId = androidInterstitialId;
+        string adUnitId = Application.platform == RuntimePlatform.IPhonePlayer ? iOSInterstitialId : androidInterstitialId;
 
         // Clean up interstitial ad before creating a new one.
         if (interstitial != null)
@@ -159,7 +159,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     /// </summary>
     private void RequestMediuRectBanner()
     {
-        string adUnitId = androidMediumBannerId;
+        string adUnitId = Application.platform == RuntimePlatform.IPhonePlayer ? iOSMediumBannerId : androidMediumBannerId;
 
         // Clean up banner ad before creating a new one.
         if (mediumRectBanner != null)

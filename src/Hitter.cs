@@ -18,10 +18,9 @@ public class Hitter : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Keyboard input is read in FixedUpdate, so a button press can be missed on frames where no
-	/// physics step runs.
+	/// Keyboard input is read in Update, so every frame's button press is seen.
 	/// </summary>
-	void FixedUpdate () {
+	void Update () {
 		if (Input.GetButtonDown ("Frontfoot")){
 			Hit ();
 		}
@@ -136,6 +135,7 @@ public class Hitter : MonoBehaviour {
 		player_anim.speed = 1;
 		Singleton.instance.plate_shot  = false;
 		Singleton.instance.scoop_shot = false;
+		Singleton.instance.helicopter_shot = false;
 	}
 	/// <summary>
 	/// Pos1 to Pos4 freeze the batsman's animation only when shot_score matches, holding the pose

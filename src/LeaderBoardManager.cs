@@ -109,7 +109,7 @@ public class LeaderBoardManager : MonoBehaviour
         Debug.Log("myUrl--------update_score  : "+ myUrl);
 
 
-        byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString());
+        byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString());
 
         WWW request = new WWW(myUrl,pData);
 
@@ -280,7 +280,7 @@ public class LeaderBoardManager : MonoBehaviour
         Debug.Log("myUrl--------GetLeaderBoard  : " + myUrl);
 
 
-        byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString());
+        byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString());
 
         WWW request = new WWW(myUrl, pData);
 
@@ -390,7 +390,7 @@ public class LeaderBoardManager : MonoBehaviour
         Debug.Log("myUrl--------GetLeaderBoard  : " + myUrl);
 
 
-        byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString());
+        byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString());
 
         WWW request = new WWW(myUrl, pData);
 
@@ -500,7 +500,7 @@ public class LeaderBoardManager : MonoBehaviour
         Debug.Log("myUrl--------update_score  : " + myUrl);
 
 
-        byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString());
+        byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString());
 
         WWW request = new WWW(myUrl, pData);
 

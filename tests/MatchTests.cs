@@ -68,6 +68,15 @@ public class MatchTests
 			Assert.True((last - target.position).magnitude < 1);
 		}
 		Assert.Equal(4, seen.Count);
+
+		// A helicopter swing that misses leaves no helicopter shot for the next ball.
+		do
+		{
+			Assert.True(World.Until(() => Singleton.instance.type1 && !Singleton.instance.hit && GameObject.FindGameObjectWithTag("Ball") == null));
+			World.Run("hit");
+		} while (!swing.GetBool("helicopter"));
+		Assert.True(World.Until(() => !Singleton.instance.hit));
+		Assert.False(Singleton.instance.helicopter_shot);
 	}
 
 	[Fact]

@@ -50,6 +50,18 @@ public class ShopTests
 		Assert.Contains("[ads] show banner 320x50", World.During(AdmobManager.Instance.ShowOutGameBannerAds));
 		Scenes.data.Banneroutgameon = 0;
 		Assert.Contains("[ads] hide banner 320x50", World.During(AdmobManager.Instance.ShowOutGameBannerAds));
+
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		GoogleMobileAdsDemoScript adUnits = World.Find<GoogleMobileAdsDemoScript>();
+		adUnits.iOSAppId = "app-ios";
+		adUnits.iOSBannerId = "banner-ios";
+		adUnits.iOSInterstitialId = "interstitial-ios";
+		adUnits.iOSMediumBannerId = "medium-rect-ios";
+		string ios = World.During(() => { adUnits.Start(); adUnits.RequestBannerAds(); adUnits.RequestInterstitialAds(); adUnits.RequestMediumRectBannerAds(); });
+		Assert.Contains("[ads] initialized app-ios", ios);
+		Assert.Contains("[ads] request banner 320x50 banner-ios", ios);
+		Assert.Contains("[ads] request interstitial interstitial-ios", ios);
+		Assert.Contains("[ads] request banner 300x250 medium-rect-ios", ios);
 	}
 
 	[Fact]
@@ -90,7 +102,7 @@ public class ShopTests
 		string calls = string.Join("\n", World.log);
 		Assert.Contains("[analytics] user id: bob", calls);
 		Assert.Contains("[analytics] screen Shop (Stumps.cs)", calls);
-		Assert.Contains("[analytics] event Active Screen active_screen=Shop", calls);
+		Assert.Contains("[analytics] event Active_Screen active_screen=Shop", calls);
 		Assert.Contains("Received Registration Token: token-1", calls);
 		Assert.Contains("Received a new message from: sender-1", calls);
 	}
