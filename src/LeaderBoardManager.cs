@@ -14,7 +14,6 @@ using System.Security.Cryptography;
 
 
 
-using SimpleAudioTap;
 using Random = UnityEngine.Random;
 using System.Linq;
 using SimpleJSON;

@@ -234,4 +234,3 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement { }
 namespace UnityEditor { }
-namespace SimpleAudioTap { }
