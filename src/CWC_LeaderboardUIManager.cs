@@ -183,8 +183,7 @@ public class CWC_LeaderboardUIManager : MonoBehaviour
     {
         for (int i = 0; i < YourScoreImages.Length; i++)
         {
-            Image currentScoreBG = YourScoreImages[i];
-            currentScoreBG.gameObject.SetActive(false);
+            YourScoreImages[i].gameObject.SetActive(false);
         }
     }
     

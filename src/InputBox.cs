@@ -94,7 +94,6 @@ public class InputBox : MonoBehaviour
 
     string FirstCharToUpper(string input)
     {
-        string newString = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-        return newString;
+        return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
     }
 }

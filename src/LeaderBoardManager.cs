@@ -63,8 +63,7 @@ public class LeaderBoardManager : MonoBehaviour
 
     private string FirstCharToUpper(string input)
     {
-        string myString = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-        return myString;
+        return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 
        
     }
@@ -135,10 +134,6 @@ public class LeaderBoardManager : MonoBehaviour
             bool myFlag = N["result"].AsBool;
             if (myFlag)
             {
-
-                int totalCount = N["data"]["leaderboard"].Count;
-
-                int m_totalCount = totalCount;
 
                 LeaderBoardData[] m_arrLeaderBoardData = new LeaderBoardData[ipl_totalCount];
               
@@ -217,8 +212,6 @@ public class LeaderBoardManager : MonoBehaviour
     string GetHashKeyForGetLB(string key)
     {
 
-        string m_data = key;
-
         //Initialize a new instance of the ASCIIEncoding
         // class to convert the input string to an array of bytes.
         ASCIIEncoding encoding = new ASCIIEncoding();
@@ -227,7 +220,7 @@ public class LeaderBoardManager : MonoBehaviour
         //Pass the array of bytes containing the original string
         // to the ComputeHash method of the SHA1Managed class.
         SHA1Managed sha1 = new SHA1Managed();
-        byte[] result = sha1.ComputeHash(encoding.GetBytes(m_data));
+        byte[] result = sha1.ComputeHash(encoding.GetBytes(key));
 
 
         // Convert the array of bytes returned from the ComputeHash method
@@ -303,10 +296,6 @@ public class LeaderBoardManager : MonoBehaviour
             bool myFlag = N["result"].AsBool;
             if (myFlag)
             {
-
-                int totalCount = N["data"]["leaderboard"].Count;
-
-                int m_totalCount = totalCount;
 
                 LeaderBoardData[] m_arrLeaderBoardData = new LeaderBoardData[ipl_totalCount];
 
@@ -413,10 +402,6 @@ public class LeaderBoardManager : MonoBehaviour
             bool myFlag = N["result"].AsBool;
             if (myFlag)
             {
-
-                int totalCount = N["data"]["leaderboard"].Count;
-
-                int m_totalCount = totalCount;
 
                 LeaderBoardData[] m_arrLeaderBoardData = new LeaderBoardData[cwc_totalCount];
 
@@ -526,10 +511,6 @@ public class LeaderBoardManager : MonoBehaviour
             bool myFlag = N["result"].AsBool;
             if (myFlag)
             {
-
-                int totalCount = N["data"]["leaderboard"].Count;
-
-                int m_totalCount = totalCount;
 
                 LeaderBoardData[] m_arrLeaderBoardData = new LeaderBoardData[cwc_totalCount];
 

@@ -36,7 +36,7 @@ public class UserInput : MonoBehaviour {
 			Debug.Log ("This match is locked");
 		}else{
 			int matchId = Convert.ToInt16(gameObject.transform.FindChild("MatchId").GetComponent<Text>().text);
-			panel_matchDetail.transform.transform.FindChild("Head").FindChild("txt_teams").GetComponent<Text>().text = ReturnTeams(Singleton.instance.list[matchId-1].team1_id)+" VS "+ReturnTeams(Singleton.instance.list[matchId-1].team2_id);
+			panel_matchDetail.transform.FindChild("Head").FindChild("txt_teams").GetComponent<Text>().text = ReturnTeams(Singleton.instance.list[matchId-1].team1_id)+" VS "+ReturnTeams(Singleton.instance.list[matchId-1].team2_id);
 			panel_matchDetail.transform.FindChild("txt_stadium").GetComponent<Text>().text = Singleton.instance.list[matchId-1].ground;
 			panel_matchDetail.transform.FindChild("img_team1").GetComponent<Image>().sprite = TeamLogos[Singleton.instance.list[matchId-1].team1_id-1];
 			panel_matchDetail.transform.FindChild("img_team2").GetComponent<Image>().sprite = TeamLogos[Singleton.instance.list[matchId-1].team2_id-1];
