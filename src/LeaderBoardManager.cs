@@ -202,9 +202,9 @@ public class LeaderBoardManager : MonoBehaviour
 
         // Convert the array of bytes returned from the ComputeHash method
         // to a lowercase hexadecimal string.
-        string m_s1 = BitConverter.ToString(result).Replace("-", String.Empty).ToLowerInvariant();
-        Debug.Log("str  :  " + m_s1);
-        return m_s1;
+        string hashKey = BitConverter.ToString(result).Replace("-", String.Empty).ToLowerInvariant();
+        Debug.Log("str  :  " + hashKey);
+        return hashKey;
 
 
     }
@@ -225,9 +225,9 @@ public class LeaderBoardManager : MonoBehaviour
 
         // Convert the array of bytes returned from the ComputeHash method
         // to a lowercase hexadecimal string.
-        string m_s1 = BitConverter.ToString(result).Replace("-", String.Empty).ToLowerInvariant();
-        Debug.Log("str  :  " + m_s1);
-        return m_s1;
+        string hashKey = BitConverter.ToString(result).Replace("-", String.Empty).ToLowerInvariant();
+        Debug.Log("str  :  " + hashKey);
+        return hashKey;
 
 
     }
