@@ -7,10 +7,10 @@ public class HistoryData
     public int curr_score;
     public int remaining_balls;
     public int remaining_wickets;
-    public int lock_status;
     /// <summary>
-    /// Holds either 0 or 1: GameWon changes 0 to 1 when the match is first won.
+    /// Holds either 0 or 1: GameWon changes 0 to 1 when the match before it is first won.
     /// </summary>
+    public int lock_status;
     public int flag;
     public string details;
     public string date;
