@@ -11,7 +11,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void Job3_PlayShowsTheListEntryAndTheTeam()
+	public void PlayShowsTheListEntryAndTheTeam()
 	{
 		PlayFirstMatch();
 		Assert.Equal("149/", World.Label("hud/txt_score"));
@@ -25,7 +25,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void Job4_EachBallMovesTheOverAndTheLastEndsTheChase()
+	public void EachBallMovesTheOverAndTheLastEndsTheChase()
 	{
 		PlayFirstMatch();
 		World.Line(1);
@@ -46,7 +46,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void Job5_EachShotScoresByItsRule()
+	public void EachShotScoresByItsRule()
 	{
 		World.Start();
 		Random.InitState(5);
@@ -80,7 +80,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void Job6_RunsAreCountedAndPaidInCoins()
+	public void RunsAreCountedAndPaidInCoins()
 	{
 		World.Start();
 		Random.InitState(6);
@@ -105,7 +105,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void Job7_WinningUnlocksTheNextMatchForGood()
+	public void WinningUnlocksTheNextMatchForGood()
 	{
 		World.Start();
 		int coins = World.WinMatch();
@@ -141,7 +141,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void Job8_AnUnplayedBallIsADot()
+	public void AnUnplayedBallIsADot()
 	{
 		PlayFirstMatch();
 		World.Line(1);
@@ -152,7 +152,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void Job9_WicketsFallUntilTheTopMatchIsLost()
+	public void WicketsFallUntilTheTopMatchIsLost()
 	{
 		PlayFirstMatch();
 		World.Line(0);

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void Job1_NameNeedsThreeLettersThenIsWelcomedAndSentAsPName()
+	public void NameNeedsThreeLettersThenIsWelcomedAndSentAsPName()
 	{
 		World.Start();
 		World.Run("name al");
@@ -19,7 +19,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job2_OnlyTheFirstMatchIsOpenAndFillsTheDetailPanel()
+	public void OnlyTheFirstMatchIsOpenAndFillsTheDetailPanel()
 	{
 		World.Start();
 		Assert.Contains("This match is locked", World.Run("matches", "open 2"));
@@ -35,7 +35,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job10_NextReloadsTheMenuOnTheNextMatch()
+	public void NextReloadsTheMenuOnTheNextMatch()
 	{
 		World.Start();
 		World.WinMatch();
@@ -47,7 +47,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job11_BoardButtonsInTheMenuAndAfterAMatch()
+	public void BoardButtonsInTheMenuAndAfterAMatch()
 	{
 		World.Start();
 		World.Run("board");

@@ -6,7 +6,7 @@ using Xunit;
 public class ShopTests
 {
 	[Fact]
-	public void Job14_PacksArePricedUnpaidUnlessPaidAndCoinsAreKept()
+	public void PacksArePricedUnpaidUnlessPaidAndCoinsAreKept()
 	{
 		World.Start();
 		Assert.Equal("$0.99", World.Label("coinPanel/txt_price1"));
@@ -29,7 +29,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job15_AdsAreRequestedShownAndReloaded()
+	public void AdsAreRequestedShownAndReloaded()
 	{
 		World.Start();
 		string start = string.Join("\n", World.log);
@@ -83,7 +83,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job16_AnalyticsFollowTheGame()
+	public void AnalyticsFollowTheGame()
 	{
 		World.Start();
 		string start = string.Join("\n", World.log);

@@ -4,7 +4,7 @@ using Xunit;
 public class SpriteTests
 {
 	[Fact]
-	public void Job17_FramesStepEveryIntervalAndWrap()
+	public void FramesStepEveryIntervalAndWrap()
 	{
 		World.Start();
 		Sprite[] frames = { new Sprite { name = "a" }, new Sprite { name = "b" }, new Sprite { name = "c" } };
@@ -27,7 +27,7 @@ public class SpriteTests
 	}
 
 	[Fact]
-	public void Job18_SpritePackingDataAndDivide()
+	public void SpritePackingDataAndDivide()
 	{
 		Assert.Equal(0f, SpHelper.Divide(5, 0));
 		Assert.Equal(2.5f, SpHelper.Divide(5, 2));

@@ -26,7 +26,7 @@ public class TeamTests
 	}
 
 	[Fact]
-	public void Job12_TeamModeNamesPracticeIplAndWorldCupTeams()
+	public void TeamModeNamesPracticeIplAndWorldCupTeams()
 	{
 		World.Start();
 		Assert.Contains("ActiveTeam=Practice Mode", World.Run("team 11 3"));
@@ -45,7 +45,7 @@ public class TeamTests
 	}
 
 	[Fact]
-	public void Job13_ScoresAreSubmittedAndViewedOnBothBoards()
+	public void ScoresAreSubmittedAndViewedOnBothBoards()
 	{
 		int port = FreePort();
 		var server = new LeaderboardServer(port);
@@ -80,7 +80,7 @@ public class TeamTests
 	}
 
 	[Fact]
-	public void Job9_TeamGameOverOnlineSubmitsOfflineOffersHomeAndRestart()
+	public void TeamGameOverOnlineSubmitsOfflineOffersHomeAndRestart()
 	{
 		World.Start();
 		PlayTeam("12 2");
