@@ -98,7 +98,7 @@ public static class Scenes
 		rateUs.dataGame = data;
 		rateUs.rateUsPopUp = Hidden(Label("RateUsPopUp", thirdParty, "Enjoying the game? Rate us!"));
 
-		Board<LeaderBoardUIManager>("LeaderBoard", teams.Take(8).ToArray());
+		Board<LeaderBoardUIManager>("LeaderBoard", teams.Take(LeaderBoardUIManager.totalRecords).ToArray());
 		Board<CWC_LeaderboardUIManager>("CWC_LeaderBoard", teams.Skip(11).ToArray());
 		Obj("Personal_LeaderBoard").AddComponent<Personal_LeaderboardUIManager>();
 
