@@ -10,7 +10,7 @@ namespace SimpleJSON
 		public static JSONNode Parse(string text) { return new JSONNode(JsonDocument.Parse(text).RootElement); }
 	}
 
-	/// <summary>A missing key or index gives an empty node: Value "", Count 0, AsBool false.</summary>
+	/// <summary>A missing key or index gives an empty node: Value "", AsBool false.</summary>
 	public class JSONNode
 	{
 		readonly JsonElement? element;
@@ -26,18 +26,7 @@ namespace SimpleJSON
 
 		public JSONNode this[int index]
 		{
-			get { return new JSONNode(index >= 0 && index < Count && Kind == JsonValueKind.Array ? element.Value[index] : (JsonElement?)null); }
-		}
-
-		public int Count
-		{
-			get
-			{
-				if (Kind == JsonValueKind.Array) return element.Value.GetArrayLength();
-				int n = 0;
-				if (Kind == JsonValueKind.Object) foreach (JsonProperty p in element.Value.EnumerateObject()) n++;
-				return n;
-			}
+			get { return new JSONNode(Kind == JsonValueKind.Array && index >= 0 && index < element.Value.GetArrayLength() ? element.Value[index] : (JsonElement?)null); }
 		}
 
 		public string Value
